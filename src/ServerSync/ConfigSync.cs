@@ -1,3 +1,4 @@
+using System;
 using System.IO.Compression;
 using System.Runtime.CompilerServices;
 using BepInEx;
@@ -85,6 +86,35 @@ namespace ServerSync
 		}
 	}
 
+
+	[PublicAPI]
+	internal class ConfigSync
+	{
+		// True until the local side takes its values from a server.
+		public bool IsSourceOfTruth = true;
+
+		public ConfigSync(string name)
+		{
+		}
+	}
+
+	[PublicAPI]
+	internal abstract class CustomSyncedValueBase
+	{
+		public object? LocalBaseValue;
+		public readonly string Identifier;
+		public object BoxedValue = null!;
+
+		private readonly ConfigSync configSync;
+
+		protected bool localIsOwner => configSync.IsSourceOfTruth;
+
+		protected CustomSyncedValueBase(ConfigSync configSync, string identifier, Type type, int priority)
+		{
+			this.configSync = configSync;
+			Identifier = identifier;
+		}
+	}
 
 	internal class ConfigurationManagerAttributes
 	{
